@@ -6,8 +6,9 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Navigation;
 
-using SOLRIDOR_NETstandard;
-using SOLRIDOR_WPF;
+using TSUBOSSIE_NETstandard;
+using TSUBOSSIE_WPF;
+using GENERIC = TSUBOSSIE_NETstandard.GENERIC;
 
 namespace 栄養バランサー_WPF__20190728__
 {
@@ -29,7 +30,7 @@ namespace 栄養バランサー_WPF__20190728__
             err.Text = "";
             string zokusei = input.COMMON.zokusei;
             double age = input.COMMON.age;
-            System.Collections.Generic.List<string> kasan = input.COMMON.kasan;
+            string kasan = input.COMMON.kasan;
 
             back.Content = GENERIC.STRING.language_translation(false, back.Content.ToString());
             next.Content = GENERIC.STRING.language_translation(false, next.Content.ToString());
@@ -52,24 +53,24 @@ namespace 栄養バランサー_WPF__20190728__
                 //推奨される栄養量
                 three_bar.Value = three_bar.Maximum / 5.0 * 1.0;
                 //推奨されるエネルギー量から、タンパク質の最低量を計算 三
-                double protein_min = SOLRIDOR_WPF.WPF_KIJUN.THREE_EIYO.PROTEIN.protein_accumulation(code, zokusei, age, true, input_shousai.COMMON.weight_kg_min);
+                double protein_min = TSUBOSSIE_WPF.WPF_KIJUN.THREE_EIYO.PROTEIN.protein_accumulation(code, zokusei, age, true, input_shousai.COMMON.weight_kg_min);
                 // The lower bound uses weight_kg_min and the upper bound uses weight_kg_max. The
                 // flag stays true for both here, unlike the absolutely() calls below.
-                double protein_max = SOLRIDOR_WPF.WPF_KIJUN.THREE_EIYO.PROTEIN.protein_accumulation(code, zokusei, age, true, input_shousai.COMMON.weight_kg_max);
+                double protein_max = TSUBOSSIE_WPF.WPF_KIJUN.THREE_EIYO.PROTEIN.protein_accumulation(code, zokusei, age, true, input_shousai.COMMON.weight_kg_max);
 
                 //推奨される栄養量
                 three_bar.Value = three_bar.Maximum / 5.0 * 2.0;
                 //推奨されるタンパク質量から、タンパク質の最低量を計算 四
-                double protein_min_min = SOLRIDOR_WPF.WPF_KIJUN.THREE_EIYO.PROTEIN.protein_requied(code, zokusei, age, true, protein_min, double.NaN, double.NaN, double.NaN, input_shousai.COMMON.weight_kg_min, double.NaN);
+                double protein_min_min = TSUBOSSIE_WPF.WPF_KIJUN.THREE_EIYO.PROTEIN.protein_requied(code, zokusei, age, true, protein_min, double.NaN, double.NaN, double.NaN, input_shousai.COMMON.weight_kg_min, double.NaN);
                 // Takes the accumulated amounts from the step above as input, so these calls must
                 // come after protein_accumulation.
-                double protein_min_max = SOLRIDOR_WPF.WPF_KIJUN.THREE_EIYO.PROTEIN.protein_requied(code, zokusei, age, true, protein_max, double.NaN, double.NaN, double.NaN, input_shousai.COMMON.weight_kg_max, double.NaN);
+                double protein_min_max = TSUBOSSIE_WPF.WPF_KIJUN.THREE_EIYO.PROTEIN.protein_requied(code, zokusei, age, true, protein_max, double.NaN, double.NaN, double.NaN, input_shousai.COMMON.weight_kg_max, double.NaN);
 
                 //推奨される栄養量
                 three_bar.Value = three_bar.Maximum / 5.0 * 3.0;
                 //食事摂取基準（三大栄養素）の辞書を作る
-                HSdic_min = SOLRIDOR_WPF.WPF_KIJUN.THREE_EIYO.dicdiretary_reference_intakes(code, input.COMMON.kcal_min, zokusei, age, true);
-                HSdic_max = SOLRIDOR_WPF.WPF_KIJUN.THREE_EIYO.dicdiretary_reference_intakes(code, input.COMMON.kcal_max, zokusei, age, true);
+                HSdic_min = TSUBOSSIE_WPF.WPF_KIJUN.THREE_EIYO.dicdiretary_reference_intakes(code, input.COMMON.kcal_min, zokusei, age, true);
+                HSdic_max = TSUBOSSIE_WPF.WPF_KIJUN.THREE_EIYO.dicdiretary_reference_intakes(code, input.COMMON.kcal_max, zokusei, age, true);
                 //、タンパク質の値が食事摂取基準より大きいなら、それを利用する。
                 //推奨される栄養量
                 three_bar.Value = three_bar.Maximum / 5.0 * 4.0;
@@ -131,7 +132,7 @@ namespace 栄養バランサー_WPF__20190728__
             //絶対的栄養素を計算
             try
             {
-                double Fe_preseason = input.COMMON.Fe_preseason;
+                bool Fe_preseason = input.COMMON.Fe_preseason;
 
                 //絶対的栄養素を計算
                 Dictionary<eiyo, double> HSdic_1_min = WPF_KIJUN.FIVE_EIYO.absolutely(code, zokusei, Fe_preseason, age, true, new Dictionary<eiyo, double>());
@@ -174,9 +175,9 @@ namespace 栄養バランサー_WPF__20190728__
                 }
 
                 //相対的栄養素を計算
-                Dictionary<eiyo, double> HSdic_2_min = SOLRIDOR_WPF.WPF_KIJUN.FIVE_EIYO.relative(code, zokusei, Fe_preseason, age, true, HSdic_1_min, new Dictionary<eiyo, double>());
+                Dictionary<eiyo, double> HSdic_2_min = TSUBOSSIE_WPF.WPF_KIJUN.FIVE_EIYO.relative(code, zokusei, Fe_preseason, age, true, HSdic_1_min, new Dictionary<eiyo, double>());
                 // Takes the merged tables, so the merge loops above must run first.
-                Dictionary<eiyo, double> HSdic_2_max = SOLRIDOR_WPF.WPF_KIJUN.FIVE_EIYO.relative(code, zokusei, Fe_preseason, age, false, HSdic_1_max, new Dictionary<eiyo, double>());
+                Dictionary<eiyo, double> HSdic_2_max = TSUBOSSIE_WPF.WPF_KIJUN.FIVE_EIYO.relative(code, zokusei, Fe_preseason, age, false, HSdic_1_max, new Dictionary<eiyo, double>());
 
                 //画面に表示する
                 List<eiyo> ZETAI = WPF_KIJUN.EIYO.vitaminlist(code);
