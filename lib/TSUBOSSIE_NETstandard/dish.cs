@@ -9,11 +9,12 @@ namespace TSUBOSSIE_NETstandard
     [DataContract]
     public class dish
     {
-        [DataMember] public string name;
-        [DataMember] public string ryaku;
-        [DataMember] public string zairyou;
-        [DataMember] public string recipe;
-        [DataMember] public string bikou;
+        //画面のテキストボックスと同じく、空の文字列から始める（名前は料理データベースの辞書のキーになる）
+        [DataMember] public string name = "";
+        [DataMember] public string ryaku = "";
+        [DataMember] public string zairyou = "";
+        [DataMember] public string recipe = "";
+        [DataMember] public string bikou = "";
 
         [DataMember] private List<infood> infoodlist = new List<infood>();
 
