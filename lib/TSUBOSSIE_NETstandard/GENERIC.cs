@@ -67,6 +67,8 @@ namespace TSUBOSSIE_NETstandard.GENERIC
             { "身体活動レベル", "Physical activity level" },
             { "エネルギー蓄積量", "Energy accumulation (kcal/day)" },
             { "付加エネルギー", "Additional energy (kcal/day)" },
+            { "食事摂取基準", "Dietary reference intakes" },
+            { "料理の登録", "Register dishes" },
         };
 
         /// <summary>
