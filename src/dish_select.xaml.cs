@@ -80,8 +80,8 @@ namespace 栄養バランサー_WPF__20190728__
             thiz_dish.bikou = "出典：第一出版『「食事バランスガイド」を活用した栄養教育・食育実践マニュアル」2006 p.138";
             thiz_dish.name = "ごはん";
             thiz_dish.recipe = "１：？？？\r\n２：？？？";
-            thiz_dish.ryaku = "こめ　？？ｇ";
-            thiz_dish.zairyou = "";
+            thiz_dish.ryaku = "";
+            thiz_dish.zairyou = "こめ　？？ｇ";
             thiz_dish.add_infood(false, 1085, 100, 100);
             if (keyname_code.ContainsKey(thiz_dish.name) == false)
             {
@@ -94,6 +94,8 @@ namespace 栄養バランサー_WPF__20190728__
             if (is_added) WPF_DISH.SAVE_PUBLIC(folder);
 
             //■■■public料理データベースにデフォルトの3種類を追加する■■■
+
+            changedish_makelist();
         }
         private async void changedish_makelist()
         {
