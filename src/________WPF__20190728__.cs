@@ -263,17 +263,17 @@ namespace 栄養バランサー_WPF__20190728__
                 str1[STARTROW + i][EIYONAMETANICOLUMN] = GENERIC.STRING.language_translation(false, svs[i].name);
                 double kijun = HSdic[svs[i]];
                 str1[STARTROW + i][MINMAXCOLUMN] = kijun + svs[i].tani;
-                for (int j = 0; j <= str1[i].Length - 1; j++)
+                for (int j = 0; j <= str1[STARTROW + i].Length - 1; j++)
                 {
-                    str1[i][j] = str1[i][j].Replace("\r\n", "");
-                    str1[i][j] = str1[i][j].Replace("	", "");
+                    str1[STARTROW + i][j] = str1[STARTROW + i][j]?.Replace("\r\n", "");
+                    str1[STARTROW + i][j] = str1[STARTROW + i][j]?.Replace("	", "");
                 }
             }
             string[] line = new string[str1.Length];
             for (int i = 0; i <= line.Length - 1; i++)
             {
                 // Cells are joined with a tab, a line break and two full-width spaces.
-                line[i] = string.Join("	\r\n" + @"　　", str1[i]);
+                line[i] = string.Join("	\r\n" + @"　　", str1[i] ?? new string[0]);
             }
             return string.Join("\r\n", line);
         }
@@ -343,6 +343,8 @@ namespace 栄養バランサー_WPF__20190728__
             // have already written into it.
             if (WPF_DISH.add_dish(IN_GENERIC.CENTRAL(false), dish_select.code, dish_select.dishobj, true))
             {
+                //新しい料理に付いたコードを覚え、もう一度保存したときは追加せずに置き換える
+                if (dish_select.code == int.MinValue) dish_select.code = WPF_DISH.nameTOcode(IN_GENERIC.CENTRAL(false))[dish_select.dishobj.name];
                 err = GENERIC.STRING.LANGUAGE.完了しました().str();
                 // On success, the message shows the Save label and the completion text on two
                 // lines.

@@ -322,21 +322,28 @@ namespace 栄養バランサー_WPF__20190728__
 
         private void Gramme_input_max_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            if (gramme_input_max.IsEnabled == false) return;
+            try
+            {
+                if (gramme_input_max.IsEnabled == false) return;
 
-            // This keeps min ≤ max. Lowering min fires Gramme_input_ValueChanged, which stores as
-            // well.
-            if (gramme_input_max.Value < gramme_input.Value) gramme_input.Value = gramme_input_max.Value;
-            int index = infood_list.SelectedIndex;
-            dish_select.dishobj.addindex_infood
-            (
-                dish_select.dishobj.indexTOisdish(index),
-                index: index,
-                code_or_food: dish_select.dishobj.indexTOcode(index),
-                gramme: gramme_input.Value,
-                gramme_max: gramme_input_max.Value
-            );
-            ShowGramme();
+                // This keeps min ≤ max. Lowering min fires Gramme_input_ValueChanged, which stores as
+                // well.
+                if (gramme_input_max.Value < gramme_input.Value) gramme_input.Value = gramme_input_max.Value;
+                int index = infood_list.SelectedIndex;
+                dish_select.dishobj.addindex_infood
+                (
+                    dish_select.dishobj.indexTOisdish(index),
+                    index: index,
+                    code_or_food: dish_select.dishobj.indexTOcode(index),
+                    gramme: gramme_input.Value,
+                    gramme_max: gramme_input_max.Value
+                );
+                ShowGramme();
+            }
+            catch(Exception ex)
+            {
+                MessageBox.Show($"g数を変更したとき、{ex.Message}", "", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
         
         //■■■Slider値変更■■■

@@ -185,6 +185,8 @@ namespace 栄養バランサー_WPF__20190728__
 
                 kasanList = tmp_１つの属性の加算属性.ToList();
 
+                // Clearを呼ぶと選択変更が起きてCOMMON.kasanが空になるので、先に覚えておく
+                string tmp_選択していた加算属性 = COMMON.kasan;
                 PleaseSelect_Kasan.Items.Clear();
                 for (int i = 0; i <= kasanList.Count - 1; i++)
                 {
@@ -202,12 +204,12 @@ namespace 栄養バランサー_WPF__20190728__
                     }
                 }
 
-                if (COMMON.kasan != null && !COMMON.kasan.Equals(""))
+                if (tmp_選択していた加算属性 != null && !tmp_選択していた加算属性.Equals(""))
                 {
                     try
                     {
                         //属性短縮語から、何番目の要素かを探す
-                        Int32 index = kasanList.IndexOf(COMMON.kasan);
+                        Int32 index = kasanList.IndexOf(tmp_選択していた加算属性);
                         // IndexOf gives -1 when the stored key is not in the new list, which
                         // leaves nothing selected.
                         PleaseSelect_Kasan.SelectedIndex = index;
