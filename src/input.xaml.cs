@@ -40,7 +40,7 @@ namespace 栄養バランサー_WPF__20190728__
         }
         private void メソッド()
         {
-            string こんとらIO_HDD = IN_GENERIC.CENTRAL(false);
+            string folder = IN_GENERIC.CENTRAL(false);
 
             // Any language not checked here falls back to English.
             information.Text = TSUBOSSIE_NETstandard.GENERIC.LANGUAGE.isJapanese() ? "１日あたりに必要とされるカロリー・三大栄養素・ビタミン・ミネラルの計算に使いますので、下に属性・年齢などを入力してください" :
@@ -55,7 +55,7 @@ namespace 栄養バランサー_WPF__20190728__
 
             //属性のコンボボックスを埋める処理
             //一言でいうと、属性数とコンボボックスを合わせるためかな
-            Dictionary<string, List<string>> zokuseiANDkasan = TSUBOSSIE_WPF.WPF_KIJUN.ZOKUSEI.zokuseiANDaddition(こんとらIO_HDD, true);
+            Dictionary<string, List<string>> zokuseiANDkasan = TSUBOSSIE_WPF.WPF_KIJUN.ZOKUSEI.zokuseiANDaddition(folder, true);
             string[] zokuseiStr = new string[zokuseiANDkasan.Keys.Count];
             //辞書型Keysの値をコピーする
             zokuseiANDkasan.Keys.CopyTo(zokuseiStr, 0);
@@ -162,7 +162,7 @@ namespace 栄養バランサー_WPF__20190728__
         /// </summary>
         private void PleaseSelect_Zokusei_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            string こんとらIO_HDD = IN_GENERIC.CENTRAL(false);
+            string folder = IN_GENERIC.CENTRAL(false);
 
 
             try
@@ -174,7 +174,7 @@ namespace 栄養バランサー_WPF__20190728__
                 //これを記憶
                 COMMON.zokusei = tmp_コンボボックスで選択してる言語の意味;
 
-                Dictionary<string, List<string>> zokuseiANDkasan = TSUBOSSIE_WPF.WPF_KIJUN.ZOKUSEI.zokuseiANDaddition(こんとらIO_HDD, true);
+                Dictionary<string, List<string>> zokuseiANDkasan = TSUBOSSIE_WPF.WPF_KIJUN.ZOKUSEI.zokuseiANDaddition(folder, true);
                 // A category missing from the dictionary gives an empty extra-condition list.
                 string[] tmp_１つの属性の加算属性 = new string[0];//配列の初期化はこれだそうだ。
                 if (zokuseiANDkasan.ContainsKey(tmp_コンボボックスで選択してる言語の意味))

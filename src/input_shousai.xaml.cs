@@ -74,33 +74,33 @@ namespace 栄養バランサー_WPF__20190728__
             // BMS and kcal boxes are recomputed after every step while later fields are still
             // empty, which count as 0 in calc_Estimation_energy. Only the values after the last
             // assignment reflect all defaults.
-            string こんとらIO_HDD = IN_GENERIC.CENTRAL(false);
+            string folder = IN_GENERIC.CENTRAL(false);
 
             // ===============================基準値===============================
             // デフォルトの体重指標
-            double tmp_weight_kg = TSUBOSSIE_WPF.WPF_KIJUN.KCAL.ZOKUSEI_TO_WEIGHT_default.ZOKUSEItoWEIGHTdefault(こんとらIO_HDD, input.COMMON.zokusei, input.COMMON.age, double.NaN);
+            double tmp_weight_kg = TSUBOSSIE_WPF.WPF_KIJUN.KCAL.ZOKUSEI_TO_WEIGHT_default.ZOKUSEItoWEIGHTdefault(folder, input.COMMON.zokusei, input.COMMON.age, double.NaN);
             inputshousai_weight.Text = tmp_weight_kg.ToString();
 
             // デフォルトの基礎代謝指標
-            double tmp_BMSbase = TSUBOSSIE_WPF.WPF_KIJUN.KCAL.ZOKUSEI_TO_BMSdefault.ZOKUSEItoBMSdefault(こんとらIO_HDD, input.COMMON.zokusei, input.COMMON.age, double.NaN);
+            double tmp_BMSbase = TSUBOSSIE_WPF.WPF_KIJUN.KCAL.ZOKUSEI_TO_BMSdefault.ZOKUSEItoBMSdefault(folder, input.COMMON.zokusei, input.COMMON.age, double.NaN);
             inputshousai_bmsbase.Text = tmp_BMSbase.ToString();
 
             // デフォルトの身体活動レベル指標
-            double tmp_Accumulation_level = TSUBOSSIE_WPF.WPF_KIJUN.KCAL.ACCUMULATION_LEVEL.Accumulation_level(こんとらIO_HDD, input.COMMON.age, 2);
+            double tmp_Accumulation_level = TSUBOSSIE_WPF.WPF_KIJUN.KCAL.ACCUMULATION_LEVEL.Accumulation_level(folder, input.COMMON.age, 2);
             // Min and max start from the same default, so the kcal range is a single value until
             // one side is edited.
             Accumulation_level_min.Text = tmp_Accumulation_level.ToString();
             Accumulation_level_max.Text = tmp_Accumulation_level.ToString();
 
             // デフォルトの推定エネルギー必要量算定用にプラスされる値
-            double tmp_Accumulation_energy = TSUBOSSIE_WPF.WPF_KIJUN.KCAL.ACCUMULATION_ENERGY.AccumulationEnergy(こんとらIO_HDD, input.COMMON.zokusei, input.COMMON.age);
+            double tmp_Accumulation_energy = TSUBOSSIE_WPF.WPF_KIJUN.KCAL.ACCUMULATION_ENERGY.AccumulationEnergy(folder, input.COMMON.zokusei, input.COMMON.age);
             Accumulation_energy_min.Text = tmp_Accumulation_energy.ToString();
             Accumulation_energy_max.Text = tmp_Accumulation_energy.ToString();
 
             // デフォルトの付加加算エネルギー指標
-            Dictionary<string, List<string>> zokuseiANDkasan = TSUBOSSIE_WPF.WPF_KIJUN.ZOKUSEI.zokuseiANDaddition(こんとらIO_HDD, true);
+            Dictionary<string, List<string>> zokuseiANDkasan = TSUBOSSIE_WPF.WPF_KIJUN.ZOKUSEI.zokuseiANDaddition(folder, true);
 
-            double tmp_ADDITION_energy = TSUBOSSIE_WPF.WPF_KIJUN.KCAL.ADDITION_ENERGY.ADDITION_energy(こんとらIO_HDD, zokuseiANDkasan, input.COMMON.zokusei, input.COMMON.kasan, double.NaN);
+            double tmp_ADDITION_energy = TSUBOSSIE_WPF.WPF_KIJUN.KCAL.ADDITION_ENERGY.ADDITION_energy(folder, zokuseiANDkasan, input.COMMON.zokusei, input.COMMON.kasan, double.NaN);
             ADDITION_energy_min.Text = tmp_ADDITION_energy.ToString();
             ADDITION_energy_max.Text = tmp_ADDITION_energy.ToString();
         }
@@ -124,8 +124,8 @@ namespace 栄養バランサー_WPF__20190728__
         /// </summary>
         private double calc_Estimation_energy(bool minTRUEmaxFALSE)
         {
-            string こんとらIO_HDD = IN_GENERIC.CENTRAL(false);
-            Dictionary<string, List<string>> zokuseiANDkasan = TSUBOSSIE_WPF.WPF_KIJUN.ZOKUSEI.zokuseiANDaddition(こんとらIO_HDD, true);
+            string folder = IN_GENERIC.CENTRAL(false);
+            Dictionary<string, List<string>> zokuseiANDkasan = TSUBOSSIE_WPF.WPF_KIJUN.ZOKUSEI.zokuseiANDaddition(folder, true);
 
             double ret, ret2;
             // 推定エネルギー必要量

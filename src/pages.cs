@@ -26,7 +26,7 @@ namespace 栄養バランサー_WPF__20190728__
         //非同期処理 遅すぎるから
         private async void async()
         {
-            string code = IN_GENERIC.CENTRAL(false);
+            string folder = IN_GENERIC.CENTRAL(false);
             err.Text = "";
             string zokusei = input.COMMON.zokusei;
             double age = input.COMMON.age;
@@ -53,24 +53,24 @@ namespace 栄養バランサー_WPF__20190728__
                 //推奨される栄養量
                 three_bar.Value = three_bar.Maximum / 5.0 * 1.0;
                 //推奨されるエネルギー量から、タンパク質の最低量を計算 三
-                double protein_min = TSUBOSSIE_WPF.WPF_KIJUN.THREE_EIYO.PROTEIN.protein_accumulation(code, zokusei, age, true, input_shousai.COMMON.weight_kg_min);
+                double protein_min = TSUBOSSIE_WPF.WPF_KIJUN.THREE_EIYO.PROTEIN.protein_accumulation(folder, zokusei, age, true, input_shousai.COMMON.weight_kg_min);
                 // The lower bound uses weight_kg_min and the upper bound uses weight_kg_max. The
                 // flag stays true for both here, unlike the absolutely() calls below.
-                double protein_max = TSUBOSSIE_WPF.WPF_KIJUN.THREE_EIYO.PROTEIN.protein_accumulation(code, zokusei, age, true, input_shousai.COMMON.weight_kg_max);
+                double protein_max = TSUBOSSIE_WPF.WPF_KIJUN.THREE_EIYO.PROTEIN.protein_accumulation(folder, zokusei, age, true, input_shousai.COMMON.weight_kg_max);
 
                 //推奨される栄養量
                 three_bar.Value = three_bar.Maximum / 5.0 * 2.0;
                 //推奨されるタンパク質量から、タンパク質の最低量を計算 四
-                double protein_min_min = TSUBOSSIE_WPF.WPF_KIJUN.THREE_EIYO.PROTEIN.protein_requied(code, zokusei, age, true, protein_min, double.NaN, double.NaN, double.NaN, input_shousai.COMMON.weight_kg_min, double.NaN);
+                double protein_min_min = TSUBOSSIE_WPF.WPF_KIJUN.THREE_EIYO.PROTEIN.protein_requied(folder, zokusei, age, true, protein_min, double.NaN, double.NaN, double.NaN, input_shousai.COMMON.weight_kg_min, double.NaN);
                 // Takes the accumulated amounts from the step above as input, so these calls must
                 // come after protein_accumulation.
-                double protein_min_max = TSUBOSSIE_WPF.WPF_KIJUN.THREE_EIYO.PROTEIN.protein_requied(code, zokusei, age, true, protein_max, double.NaN, double.NaN, double.NaN, input_shousai.COMMON.weight_kg_max, double.NaN);
+                double protein_min_max = TSUBOSSIE_WPF.WPF_KIJUN.THREE_EIYO.PROTEIN.protein_requied(folder, zokusei, age, true, protein_max, double.NaN, double.NaN, double.NaN, input_shousai.COMMON.weight_kg_max, double.NaN);
 
                 //推奨される栄養量
                 three_bar.Value = three_bar.Maximum / 5.0 * 3.0;
                 //食事摂取基準（三大栄養素）の辞書を作る
-                HSdic_min = TSUBOSSIE_WPF.WPF_KIJUN.THREE_EIYO.dicdiretary_reference_intakes(code, input.COMMON.kcal_min, zokusei, age, true);
-                HSdic_max = TSUBOSSIE_WPF.WPF_KIJUN.THREE_EIYO.dicdiretary_reference_intakes(code, input.COMMON.kcal_max, zokusei, age, true);
+                HSdic_min = TSUBOSSIE_WPF.WPF_KIJUN.THREE_EIYO.dicdiretary_reference_intakes(folder, input.COMMON.kcal_min, zokusei, age, true);
+                HSdic_max = TSUBOSSIE_WPF.WPF_KIJUN.THREE_EIYO.dicdiretary_reference_intakes(folder, input.COMMON.kcal_max, zokusei, age, true);
                 //、タンパク質の値が食事摂取基準より大きいなら、それを利用する。
                 //推奨される栄養量
                 three_bar.Value = three_bar.Maximum / 5.0 * 4.0;
@@ -92,7 +92,7 @@ namespace 栄養バランサー_WPF__20190728__
                 //推奨される栄養量
                 three_bar.Value = three_bar.Maximum / 5.0 * 5;
                 //画面に表示する
-                List<eiyo> three_eiyo_list = WPF_KIJUN.EIYO.three_eiyolist(code);
+                List<eiyo> three_eiyo_list = WPF_KIJUN.EIYO.three_eiyolist(folder);
                 // Each nutrient becomes up to three lines: name with unit, the minimum, then "～"
                 // with the maximum. A missing key shows "？？？". An exception drops the rest of that
                 // nutrient's lines but keeps the lines already added.
@@ -135,9 +135,9 @@ namespace 栄養バランサー_WPF__20190728__
                 bool Fe_preseason = input.COMMON.Fe_preseason;
 
                 //絶対的栄養素を計算
-                Dictionary<eiyo, double> HSdic_1_min = WPF_KIJUN.FIVE_EIYO.absolutely(code, zokusei, Fe_preseason, age, true, new Dictionary<eiyo, double>());
+                Dictionary<eiyo, double> HSdic_1_min = WPF_KIJUN.FIVE_EIYO.absolutely(folder, zokusei, Fe_preseason, age, true, new Dictionary<eiyo, double>());
                 // The fifth argument is true for the lower table and false for the upper one.
-                Dictionary<eiyo, double> HSdic_1_max = WPF_KIJUN.FIVE_EIYO.absolutely(code, zokusei, Fe_preseason, age, false, new Dictionary<eiyo, double>());
+                Dictionary<eiyo, double> HSdic_1_max = WPF_KIJUN.FIVE_EIYO.absolutely(folder, zokusei, Fe_preseason, age, false, new Dictionary<eiyo, double>());
 
                 //エネルギーを追加しておいた
                 eiyo energy = new eiyo() { name = "エネルギー", tani = "kcal" };
@@ -175,14 +175,14 @@ namespace 栄養バランサー_WPF__20190728__
                 }
 
                 //相対的栄養素を計算
-                Dictionary<eiyo, double> HSdic_2_min = TSUBOSSIE_WPF.WPF_KIJUN.FIVE_EIYO.relative(code, zokusei, Fe_preseason, age, true, HSdic_1_min, new Dictionary<eiyo, double>());
+                Dictionary<eiyo, double> HSdic_2_min = TSUBOSSIE_WPF.WPF_KIJUN.FIVE_EIYO.relative(folder, zokusei, Fe_preseason, age, true, HSdic_1_min, new Dictionary<eiyo, double>());
                 // Takes the merged tables, so the merge loops above must run first.
-                Dictionary<eiyo, double> HSdic_2_max = TSUBOSSIE_WPF.WPF_KIJUN.FIVE_EIYO.relative(code, zokusei, Fe_preseason, age, false, HSdic_1_max, new Dictionary<eiyo, double>());
+                Dictionary<eiyo, double> HSdic_2_max = TSUBOSSIE_WPF.WPF_KIJUN.FIVE_EIYO.relative(folder, zokusei, Fe_preseason, age, false, HSdic_1_max, new Dictionary<eiyo, double>());
 
                 //画面に表示する
-                List<eiyo> ZETAI = WPF_KIJUN.EIYO.vitaminlist(code);
+                List<eiyo> ZETAI = WPF_KIJUN.EIYO.vitaminlist(folder);
                 // Vitamins come first and then minerals; this is the display order.
-                ZETAI.AddRange( WPF_KIJUN.EIYO.minerallist(code) );
+                ZETAI.AddRange( WPF_KIJUN.EIYO.minerallist(folder) );
                 List<string> list_five = new List<string>();
                 for (int i = 0; i <= ZETAI.Count - 1; i++)
                 {
@@ -453,7 +453,7 @@ namespace 栄養バランサー_WPF__20190728__
 
         private void async()
         {
-            string code = IN_GENERIC.CENTRAL(false);
+            string folder = IN_GENERIC.CENTRAL(false);
             back_button.Content = GENERIC.STRING.LANGUAGE.次へ前へ(false).str();
             next_button.Content = GENERIC.STRING.LANGUAGE.次へ前へ(true).str();
             save_button.Content = GENERIC.STRING.LANGUAGE.保存().str();
@@ -471,8 +471,8 @@ namespace 栄養バランサー_WPF__20190728__
             // index i; the deletion handler below relies on this.
             if (dish_select.isNew == false)
             {
-                Dictionary<int, string> HS_code_food = WPF_FOOD.codeTOname(code);
-                Dictionary<int, string> HS_code_dish = WPF_DISH.codeTOname(code);
+                Dictionary<int, string> HS_code_food = WPF_FOOD.codeTOname(folder);
+                Dictionary<int, string> HS_code_dish = WPF_DISH.codeTOname(folder);
 
                 for (int i = 0; i <= dish_select.dishobj.infoodCount() - 1; i++)
                 {
@@ -505,7 +505,7 @@ namespace 栄養バランサー_WPF__20190728__
 
         private void Next_button_Click(object sender, RoutedEventArgs e)
         {
-            string code = IN_GENERIC.CENTRAL(false);
+            string folder = IN_GENERIC.CENTRAL(false);
             try
             {
                 NavigationService.Navigate(new Uri("dish_infood_gramme.xaml", UriKind.Relative));
@@ -522,7 +522,7 @@ namespace 栄養バランサー_WPF__20190728__
 
         private void Writefood_input_TextChanged(object sender, TextChangedEventArgs e)
         {
-            string code = IN_GENERIC.CENTRAL(false);
+            string folder = IN_GENERIC.CENTRAL(false);
             try
             {
                 string str = writefood_input.Text.ToString();
@@ -530,8 +530,8 @@ namespace 栄養バランサー_WPF__20190728__
                 List<string> dish = new List<string>();
                 // An empty or null search string clears both lists and adds nothing.
                 // IndexOf(string) matches case-sensitively under the current culture.
-                Dictionary<string, int> HS_dish = WPF_DISH.nameTOcode(code);
-                food = WPF_FOOD.nameTOcode(code).Keys.ToList();
+                Dictionary<string, int> HS_dish = WPF_DISH.nameTOcode(folder);
+                food = WPF_FOOD.nameTOcode(folder).Keys.ToList();
                 dish = HS_dish.Keys.ToList();
                 selectfood_dishlist.Items.Clear();
                 for (int i = 0; i <= dish.Count - 1; i++)
@@ -564,7 +564,7 @@ namespace 栄養バランサー_WPF__20190728__
 
         private void Selectfood_foodlist_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            string code = IN_GENERIC.CENTRAL(false);
+            string folder = IN_GENERIC.CENTRAL(false);
             try
             {
                 if (selectfood_foodlist.SelectedIndex == -1)
@@ -577,7 +577,7 @@ namespace 栄養バランサー_WPF__20190728__
                 selectfood_dishlist.SelectedIndex = -1;
                 selected_list.Items.Add(selectfood_foodlist.SelectedValue + FOOD_RIGHT);
 
-                int i = WPF_FOOD.nameTOcode(code)[selectfood_foodlist.SelectedValue.ToString()];
+                int i = WPF_FOOD.nameTOcode(folder)[selectfood_foodlist.SelectedValue.ToString()];
 
                 // false marks a food; indexTOisdish reads this flag back when the list is rebuilt.
                 dish_select.dishobj.add_infood(false, i, 1.0, 1.0);
@@ -590,7 +590,7 @@ namespace 栄養バランサー_WPF__20190728__
 
         private void Selectfood_dishlist_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            string code = IN_GENERIC.CENTRAL(false);
+            string folder = IN_GENERIC.CENTRAL(false);
             try
             {
                 if (selectfood_dishlist.SelectedIndex == -1)
@@ -600,7 +600,7 @@ namespace 栄養バランサー_WPF__20190728__
                 selectfood_foodlist.SelectedIndex = -1;
                 selected_list.Items.Add(selectfood_dishlist.SelectedValue + DISH_RIGHT);
 
-                int i = WPF_DISH.nameTOcode(code)[selectfood_dishlist.SelectedValue.ToString()];
+                int i = WPF_DISH.nameTOcode(folder)[selectfood_dishlist.SelectedValue.ToString()];
 
                 // true marks a dish, matching the isdish flag used when the list is rebuilt.
                 dish_select.dishobj.add_infood(true, i, 1.0, 1.0);
