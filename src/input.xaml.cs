@@ -75,17 +75,13 @@ namespace 栄養バランサー_WPF__20190728__
 
 
 
-            TSUBOSSIE_NETstandard.languagestring y = new TSUBOSSIE_NETstandard.languagestring();
-            y = TSUBOSSIE_NETstandard.GENERIC.STRING.LANGUAGE.年齢();
-            age_label.Text = y.str();
+            age_label.Text = TSUBOSSIE_NETstandard.GENERIC.STRING.LANGUAGE.年齢().str();
 
             FeLESS.Content = TSUBOSSIE_NETstandard.GENERIC.STRING.LANGUAGE.鉄分少な目().str();
 
 
 
-            TSUBOSSIE_NETstandard.languagestring z = new TSUBOSSIE_NETstandard.languagestring();
-            z = TSUBOSSIE_NETstandard.GENERIC.STRING.LANGUAGE.選択解除();
-            PleaseSelect_ZokuseiDeselection.Content = z.str();
+            PleaseSelect_ZokuseiDeselection.Content = TSUBOSSIE_NETstandard.GENERIC.STRING.LANGUAGE.選択解除().str();
         }
         #region function
         private void next_Click(object sender, RoutedEventArgs e)

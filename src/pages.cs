@@ -30,7 +30,6 @@ namespace 栄養バランサー_WPF__20190728__
             err.Text = "";
             string zokusei = input.COMMON.zokusei;
             double age = input.COMMON.age;
-            string kasan = input.COMMON.kasan;
 
             back.Content = GENERIC.STRING.language_translation(false, back.Content.ToString());
             next.Content = GENERIC.STRING.language_translation(false, next.Content.ToString());
@@ -505,7 +504,6 @@ namespace 栄養バランサー_WPF__20190728__
 
         private void Next_button_Click(object sender, RoutedEventArgs e)
         {
-            string folder = IN_GENERIC.CENTRAL(false);
             try
             {
                 NavigationService.Navigate(new Uri("dish_infood_gramme.xaml", UriKind.Relative));

@@ -8,9 +8,6 @@ namespace TSUBOSSIE_NETstandard
         public string japanese;
         public string english;
 
-        public languagestring()
-        {
-        }
         public languagestring(string japanese, string english)
         {
             this.japanese = japanese;
