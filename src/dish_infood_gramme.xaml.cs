@@ -433,8 +433,8 @@ namespace 栄養バランサー_WPF__20190728__
                 // int.MinValue marks unparseable text. If only one box parses, the other copies
                 // it, so min "2" with max "" gives 2 and 2. If neither parses, both sliders are
                 // coerced to 0.
-                int min = INTEGER.strTOint((gramme_count_min.Text).ToString(), int.MinValue);
-                int max = INTEGER.strTOint((gramme_count_max.Text).ToString(), int.MinValue);
+                int min = INTEGER.strTOint(gramme_count_min.Text, int.MinValue);
+                int max = INTEGER.strTOint(gramme_count_max.Text, int.MinValue);
                 if (min != int.MinValue && max == int.MinValue) max = min;
                 else if (min == int.MinValue && max != int.MinValue) min = max;
                 // Setting the sliders fires their handlers, which store the values.

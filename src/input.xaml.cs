@@ -110,7 +110,7 @@ namespace 栄養バランサー_WPF__20190728__
 
 
                 //年齢
-                COMMON.age = TSUBOSSIE_NETstandard.GENERIC.INTEGER.strTOint(age_input.Text.ToString(), int.MinValue);
+                COMMON.age = TSUBOSSIE_NETstandard.GENERIC.INTEGER.strTOint(age_input.Text, int.MinValue);
                 // int.MinValue marks text that could not be read as a number, and the page then
                 // stays put. The category, extra condition and iron option above are already
                 // stored by this point.

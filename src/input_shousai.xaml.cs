@@ -111,8 +111,8 @@ namespace 栄養バランサー_WPF__20190728__
         private double calsBMS()
         {
 
-            double weight = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(inputshousai_weight.Text.ToString(), double.NaN);
-            double BMSbase = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(inputshousai_bmsbase.Text.ToString(), double.NaN);
+            double weight = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(inputshousai_weight.Text, double.NaN);
+            double BMSbase = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(inputshousai_bmsbase.Text, double.NaN);
             return TSUBOSSIE_NETstandard.KIJUN.KCAL.ZOKUSEItoBMS(input.COMMON.zokusei, input.COMMON.age, weight, BMSbase);
         }
 
@@ -131,18 +131,18 @@ namespace 栄養バランサー_WPF__20190728__
             // 推定エネルギー必要量
             ret = TSUBOSSIE_WPF.WPF_KIJUN.KCAL.Estimation_energy
                 (input.COMMON.zokusei, input.COMMON.age, input.COMMON.kasan, zokuseiANDkasan,
-                TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(inputshousai_bms.Text.ToString(), 0),
-                TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(Accumulation_level_min.Text.ToString(), 0),
-                TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(Accumulation_energy_min.Text.ToString(), 0),
-                TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(ADDITION_energy_min.Text.ToString(), 0)
+                TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(inputshousai_bms.Text, 0),
+                TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(Accumulation_level_min.Text, 0),
+                TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(Accumulation_energy_min.Text, 0),
+                TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(ADDITION_energy_min.Text, 0)
                 );
 
             ret2 = TSUBOSSIE_WPF.WPF_KIJUN.KCAL.Estimation_energy
                 (input.COMMON.zokusei, input.COMMON.age, input.COMMON.kasan, zokuseiANDkasan,
-                TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(inputshousai_bms.Text.ToString(), 0),
-                TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(Accumulation_level_max.Text.ToString(), 0),
-                TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(Accumulation_energy_max.Text.ToString(), 0),
-                TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(ADDITION_energy_max.Text.ToString(), 0)
+                TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(inputshousai_bms.Text, 0),
+                TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(Accumulation_level_max.Text, 0),
+                TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(Accumulation_energy_max.Text, 0),
+                TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(ADDITION_energy_max.Text, 0)
                 );
 
             if (minTRUEmaxFALSE) { return ret; } else { return ret2; }
@@ -159,7 +159,7 @@ namespace 栄養バランサー_WPF__20190728__
                 inputshousai_bms.Text = calsBMS().ToString();
                 // There is a single weight box, so min and max are always stored equal; typing 60
                 // stores 60 in both.
-                input_shousai.COMMON.weight_kg_max = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(inputshousai_weight.Text.ToString(), 0);
+                input_shousai.COMMON.weight_kg_max = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(inputshousai_weight.Text, 0);
                 input_shousai.COMMON.weight_kg_min = input_shousai.COMMON.weight_kg_max;
             }
         }
@@ -169,7 +169,7 @@ namespace 栄養バランサー_WPF__20190728__
             if (inputshousai_bms != null)
             {
                 inputshousai_bms.Text = calsBMS().ToString();
-                input_shousai.COMMON.BMSbase_max = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(inputshousai_bmsbase.Text.ToString(), 0);
+                input_shousai.COMMON.BMSbase_max = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(inputshousai_bmsbase.Text, 0);
                 input_shousai.COMMON.BMSbase_min = input_shousai.COMMON.BMSbase_max;
             }
         }
@@ -200,7 +200,7 @@ namespace 栄養バランサー_WPF__20190728__
                 inputshousai_kcal_max.Text = calc_Estimation_energy(false).ToString();
                 // Stored only after the recompute succeeds. If calc_Estimation_energy throws, the
                 // empty catch leaves this value and the kcal boxes as they were.
-                input_shousai.COMMON.Accumulation_level_min = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(Accumulation_level_min.Text.ToString(), 0);
+                input_shousai.COMMON.Accumulation_level_min = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(Accumulation_level_min.Text, 0);
             }
             catch
             {
@@ -213,7 +213,7 @@ namespace 栄養バランサー_WPF__20190728__
             {
                 inputshousai_kcal_min.Text = calc_Estimation_energy(true).ToString();
                 inputshousai_kcal_max.Text = calc_Estimation_energy(false).ToString();
-                input_shousai.COMMON.Accumulation_level_max = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(Accumulation_level_max.Text.ToString(), 0);
+                input_shousai.COMMON.Accumulation_level_max = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(Accumulation_level_max.Text, 0);
             }
             catch
             {
@@ -227,7 +227,7 @@ namespace 栄養バランサー_WPF__20190728__
             {
                 inputshousai_kcal_min.Text = calc_Estimation_energy(true).ToString();
                 inputshousai_kcal_max.Text = calc_Estimation_energy(false).ToString();
-                input_shousai.COMMON.Accumulation_energy_min = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(Accumulation_energy_min.Text.ToString(), 0);
+                input_shousai.COMMON.Accumulation_energy_min = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(Accumulation_energy_min.Text, 0);
             }
             catch
             {
@@ -240,7 +240,7 @@ namespace 栄養バランサー_WPF__20190728__
             {
                 inputshousai_kcal_min.Text = calc_Estimation_energy(true).ToString();
                 inputshousai_kcal_max.Text = calc_Estimation_energy(false).ToString();
-                input_shousai.COMMON.Accumulation_energy_max = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(Accumulation_energy_max.Text.ToString(), 0);
+                input_shousai.COMMON.Accumulation_energy_max = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(Accumulation_energy_max.Text, 0);
             }
             catch
             {
@@ -254,7 +254,7 @@ namespace 栄養バランサー_WPF__20190728__
             {
                 inputshousai_kcal_min.Text = calc_Estimation_energy(true).ToString();
                 inputshousai_kcal_max.Text = calc_Estimation_energy(false).ToString();
-                input_shousai.COMMON.Addition_energy_min = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(ADDITION_energy_min.Text.ToString(), 0);
+                input_shousai.COMMON.Addition_energy_min = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(ADDITION_energy_min.Text, 0);
             }
             catch
             {
@@ -267,7 +267,7 @@ namespace 栄養バランサー_WPF__20190728__
             {
                 inputshousai_kcal_min.Text = calc_Estimation_energy(true).ToString();
                 inputshousai_kcal_max.Text = calc_Estimation_energy(false).ToString();
-                input_shousai.COMMON.Addition_energy_max = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(ADDITION_energy_max.Text.ToString(), 0);
+                input_shousai.COMMON.Addition_energy_max = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(ADDITION_energy_max.Text, 0);
             }
             catch
             {
@@ -298,12 +298,12 @@ namespace 栄養バランサー_WPF__20190728__
         /// </summary>
         private void Inputshousai_kcal_min_TextChanged(object sender, TextChangedEventArgs e)
         {
-            input.COMMON.kcal_min = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(inputshousai_kcal_min.Text.ToString(), 0d);
+            input.COMMON.kcal_min = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(inputshousai_kcal_min.Text, 0d);
         }
 
         private void Inputshousai_kcal_max_TextChanged(object sender, TextChangedEventArgs e)
         {
-            input.COMMON.kcal_max = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(inputshousai_kcal_max.Text.ToString(), 0d);
+            input.COMMON.kcal_max = TSUBOSSIE_NETstandard.GENERIC.DOUBLE.strTOdbl(inputshousai_kcal_max.Text, 0d);
         }
     }
 }

@@ -370,27 +370,27 @@ namespace 栄養バランサー_WPF__20190728__
         {
             // Each keystroke writes straight into the shared dish object, so edits stay in it even
             // if the user goes back without saving.
-            dish_select.dishobj.name = dishname_input.Text.ToString();
+            dish_select.dishobj.name = dishname_input.Text;
         }
 
         private void Ryaku_input_TextChanged(object sender, TextChangedEventArgs e)
         {
-            dish_select.dishobj.ryaku = ryaku_input.Text.ToString();
+            dish_select.dishobj.ryaku = ryaku_input.Text;
         }
 
         private void Zairyou_input_TextChanged(object sender, TextChangedEventArgs e)
         {
-            dish_select.dishobj.zairyou = zairyou_input.Text.ToString();
+            dish_select.dishobj.zairyou = zairyou_input.Text;
         }
 
         private void Recipe_input_TextChanged(object sender, TextChangedEventArgs e)
         {
-            dish_select.dishobj.recipe = recipe_input.Text.ToString();
+            dish_select.dishobj.recipe = recipe_input.Text;
         }
 
         private void Bikou_input_TextChanged(object sender, TextChangedEventArgs e)
         {
-            dish_select.dishobj.bikou = bikou_input.Text.ToString();
+            dish_select.dishobj.bikou = bikou_input.Text;
         }
     }
 
@@ -523,7 +523,7 @@ namespace 栄養バランサー_WPF__20190728__
             string folder = IN_GENERIC.CENTRAL(false);
             try
             {
-                string str = writefood_input.Text.ToString();
+                string str = writefood_input.Text;
                 List<string> food = new List<string>();
                 List<string> dish = new List<string>();
                 // An empty or null search string clears both lists and adds nothing.
