@@ -10,7 +10,7 @@ namespace TSUBOSSIE_Tests
     // ページが頼る規則（年齢区分の境目、表にないときの値、辞書のキー、料理データベース）
     public class RuleTests
     {
-        private static readonly string DATA = JobTests.DATA;
+        private static readonly string DATA = PageTests.DATA;
 
         public RuleTests()
         {
@@ -86,7 +86,7 @@ namespace TSUBOSSIE_Tests
         [Fact]
         public void Dish_database_changes_only_through_add_dish()
         {
-            string folder = JobTests.FolderWithSamples();
+            string folder = PageTests.FolderWithSamples();
             int code = WPF_DISH.nameTOcode(folder)["やきとり"];
             dish dishobj = WPF_DISH.item_dish(folder, code);
             dishobj.name = "保存していない名前";

@@ -13,11 +13,11 @@ using Xunit;
 namespace TSUBOSSIE_Tests
 {
     // 各ページがライブラリを呼ぶ順に、アプリのdataフォルダで呼ぶ（料理データベースを書くものは一時コピーで）
-    public class JobTests
+    public class PageTests
     {
         public static readonly string DATA = Path.Combine(AppContext.BaseDirectory, "data");
 
-        public JobTests()
+        public PageTests()
         {
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             CultureInfo.CurrentUICulture = new CultureInfo("en-US");
@@ -53,7 +53,7 @@ namespace TSUBOSSIE_Tests
         }
 
         [Fact]
-        public void Job2_attributes_from_the_data()
+        public void Attributes_from_the_data()
         {
             var zokuseiANDkasan = WPF_KIJUN.ZOKUSEI.zokuseiANDaddition(DATA, true);
             Assert.Equal(new[] { "男性", "女性" }, zokuseiANDkasan.Keys);
@@ -68,7 +68,7 @@ namespace TSUBOSSIE_Tests
         }
 
         [Fact]
-        public void Job3_estimated_energy_requirement()
+        public void Estimated_energy_requirement()
         {
             var zokuseiANDkasan = WPF_KIJUN.ZOKUSEI.zokuseiANDaddition(DATA, true);
             double weight = WPF_KIJUN.KCAL.ZOKUSEI_TO_WEIGHT_default.ZOKUSEItoWEIGHTdefault(DATA, "男性", 30, double.NaN);
@@ -89,7 +89,7 @@ namespace TSUBOSSIE_Tests
         }
 
         [Fact]
-        public void Job4_reference_intakes()
+        public void Reference_intakes()
         {
             // 男性30歳、体重68.5kg、エネルギー1000～2673.2125kcal
             double kcal_min = 1000, kcal_max = 2673.2125, weight = 68.5;
@@ -132,7 +132,7 @@ namespace TSUBOSSIE_Tests
         }
 
         [Fact]
-        public void Job5_choose_a_dish()
+        public void Choose_a_dish()
         {
             string folder = FolderWithSamples();
             Assert.True(File.Exists(Path.Combine(folder, "dish.xml")));
@@ -149,7 +149,7 @@ namespace TSUBOSSIE_Tests
         }
 
         [Fact]
-        public void Job6_ingredients()
+        public void Ingredients()
         {
             string folder = FolderWithSamples();
             dish dishobj = WPF_DISH.item_dish(folder, WPF_DISH.nameTOcode(folder)["コーンスープ"]);
@@ -172,7 +172,7 @@ namespace TSUBOSSIE_Tests
         }
 
         [Fact]
-        public void Job7_amounts()
+        public void Amounts()
         {
             string folder = FolderWithSamples();
             dish dishobj = WPF_DISH.item_dish(folder, WPF_DISH.nameTOcode(folder)["やきとり"]);
@@ -195,7 +195,7 @@ namespace TSUBOSSIE_Tests
         }
 
         [Fact]
-        public void Job8_name_recipe_save()
+        public void Name_recipe_save()
         {
             string folder = FolderWithSamples();
             int code = WPF_DISH.nameTOcode(folder)["ごはん"];
@@ -217,7 +217,7 @@ namespace TSUBOSSIE_Tests
         }
 
         [Fact]
-        public void Job9_language()
+        public void Language()
         {
             CultureInfo.CurrentUICulture = new CultureInfo("ja-JP");
             Assert.Equal("保存", STRING.LANGUAGE.保存().str());
